@@ -1,0 +1,62 @@
+using UnityEngine;
+using System;
+using UnityEngine.UI;
+
+[Serializable]
+public class RevolverScript : MonoBehaviour
+{
+    private Animation bulletsResetAnim;
+    public GameObject[] kapisle;
+    public Text textColor;
+    private AudioSource bulletIn;
+    private AudioSource Shelldrop;
+    private AudioSource revclosechamber;
+    private AudioSource revOpenchamber;
+
+    
+    public virtual void Start()
+    {
+    }
+
+    
+    public virtual void Update()
+    {
+    }
+
+    public virtual void RRbulletsOff()
+    {
+        for (int i = 0; i < kapisle.Length; i++)
+            kapisle[i].GetComponent<SpriteRenderer>().enabled = false;
+
+    }
+
+    public virtual void RRbulletsOn(int broj)
+    {
+        kapisle[broj].GetComponent<SpriteRenderer>().enabled = true;
+    }
+
+    public virtual void BulletIn()
+    {
+        bulletIn.Play();
+    }
+
+    public virtual void revCloseChamber()
+    {
+        revclosechamber.Play();
+    }
+
+    public virtual void revOpenChamber()
+    {
+        revOpenchamber.Play();
+    }
+
+    public virtual void ShellDrop()
+    {
+        Shelldrop.PlayOneShot(Shelldrop.clip, 1);
+    }
+
+    
+    public virtual void Main()
+    {
+    }
+}
