@@ -200,6 +200,8 @@ public class Prebacaj : MonoBehaviour
         myglobalTime = GetComponent<GlobalTime>();
         toogleVibrate = GameObject.Find("Canvas/menu/vibration").GetComponent<Toggle>();
         toogleShake = GameObject.Find("Canvas/menu/shake").GetComponent<Toggle>();
+        toogleSmoke = GameObject.Find("Canvas/menu/smoke").GetComponent<Toggle>();
+        toogleScreen = GameObject.Find("Canvas/menu/screen").GetComponent<Toggle>();
         countt = myglobalTime.Count;
         ejectShell = GameObject.FindGameObjectWithTag("eject shell");
         fireSound = GameObject.Find("sounds/fire").GetComponent<AudioSource>();
@@ -251,6 +253,8 @@ public class Prebacaj : MonoBehaviour
         toogleAmmo.onValueChanged.AddListener(isOn => SetOptionAmmo());
         toogleVibrate.onValueChanged.AddListener(isOn => SetOptionVibrate());
         toogleShake.onValueChanged.AddListener(isOn => SetOptionShake());
+        toogleSmoke.onValueChanged.AddListener(isOn => SetOptionSmoke());
+        toogleScreen.onValueChanged.AddListener(isOn => setScreenOrientation());
     }
 
     public virtual void Update()

@@ -16,6 +16,10 @@ public class RevolverScript : MonoBehaviour
     
     public virtual void Start()
     {
+        bulletIn = GameObject.Find("sounds/bullet in").GetComponent<AudioSource>();
+        Shelldrop = GameObject.Find("sounds/shell drop").GetComponent<AudioSource>();
+        revclosechamber = GameObject.Find("sounds/rev close chamber").GetComponent<AudioSource>();
+        revOpenchamber = GameObject.Find("sounds/rev open chamber").GetComponent<AudioSource>();
     }
 
     
