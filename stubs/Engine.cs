@@ -185,7 +185,8 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Exception(routine.owner, routine.steps.GetType().Name, e);
+                string name = routine.steps.GetType().Name;
+                Exception(routine.owner, name.StartsWith("<") ? name.Substring(1, name.IndexOf('>') - 1) : name, e);
                 return;
             }
             routine.afterFrame = frame;

@@ -55,10 +55,10 @@ public class RifleTests : Game
     public void MagazineOutStopsFiringAndInRefills()
     {
         string output = Run(1, "tap ok", "tap parts/magazine", "tap ok", "wait 1", "tap parts/magazine", "wait 1",
-            "send parts/magazine PlaySoundOut", "send parts/magazine PlaySoundIn");
+            "send parts/magazine PlaySoundOut", "send parts/magazine PlaySoundIn", "tap ok");
         InOrder(output, "text Canvas/Text: x 29", "animation parts/magazine: ak47SanzerOut", "animation parts/magazine: ak47SanzerIn",
-            "text Canvas/Text: x 30", "sound sounds/mag out", "sound sounds/mag in");
-        Assert.Equal(1, Count(output, "sound sounds/fire"));
+            "text Canvas/Text: x 30", "sound sounds/mag out", "sound sounds/mag in", "text Canvas/Text: x 29");
+        Assert.Equal(2, Count(output, "sound sounds/fire"));
     }
 
     [Fact]
