@@ -71,11 +71,12 @@ public static class Program
         next++;
         if (target == null)
         {
-            Console.WriteLine(words.Length > 1 && "tap hold drag send toggle look".Contains(command)
+            Console.WriteLine(new[] { "tap", "hold", "drag", "send", "toggle", "look" }.Contains(command)
                 ? "error: no object " + string.Join(" ", words.Skip(1)) : "error: unknown command " + command);
             return;
         }
         Vector3 at = target.transform.position;
+        float amount = command == "hold" || command == "drag" ? Number(words, next) : 0;
         switch (command)
         {
             case "tap":
@@ -84,13 +85,13 @@ public static class Program
                 break;
             case "hold":
                 Touch(at, TouchPhase.Began);
-                for (float held = Engine.frameTime; held < Number(words, next); held += Engine.frameTime)
+                for (float held = Engine.frameTime; held < amount; held += Engine.frameTime)
                     Touch(at, TouchPhase.Stationary);
                 Touch(at, TouchPhase.Ended);
                 break;
             case "drag":
                 Touch(at, TouchPhase.Began);
-                Touch(at, TouchPhase.Moved, Number(words, next));
+                Touch(at, TouchPhase.Moved, amount);
                 Touch(at, TouchPhase.Ended);
                 break;
             case "send":
