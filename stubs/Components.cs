@@ -32,7 +32,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
     }
 
     public class BoxCollider : Collider
@@ -49,7 +48,7 @@ namespace UnityEngine
             {
                 collider = Engine.objects.Where(o => o.activeInHierarchy)
                     .SelectMany(o => o.components.OfType<BoxCollider>())
-                    .Where(c => c.enabled && Math.Abs(ray.origin.x - c.transform.position.x) <= c.size.x / 2
+                    .Where(c => Math.Abs(ray.origin.x - c.transform.position.x) <= c.size.x / 2
                         && Math.Abs(ray.origin.y - c.transform.position.y) <= c.size.y / 2)
                     .OrderBy(c => c.transform.position.z)
                     .FirstOrDefault()
