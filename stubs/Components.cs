@@ -188,34 +188,19 @@ namespace UnityEngine
         public bool enabled
         {
             get { return shown; }
-            set
-            {
-                if (shown != value)
-                    Engine.Print("sprite " + (value ? "on " : "off ") + path);
-                shown = value;
-            }
+            set { Engine.Change(ref shown, value, "sprite " + (value ? "on " : "off ") + path); }
         }
 
         public Sprite sprite
         {
             get { return current; }
-            set
-            {
-                if (current != value)
-                    Engine.Print("sprite " + path + ": " + value?.name);
-                current = value;
-            }
+            set { Engine.Change(ref current, value, "sprite " + path + ": " + value?.name); }
         }
 
         public Color color
         {
             get { return tint; }
-            set
-            {
-                if (!tint.Equals(value))
-                    Engine.Print("colour " + path + ": " + value);
-                tint = value;
-            }
+            set { Engine.Change(ref tint, value, "colour " + path + ": " + value); }
         }
     }
 
@@ -227,12 +212,7 @@ namespace UnityEngine
         public string text
         {
             get { return shown; }
-            set
-            {
-                if (shown != value)
-                    Engine.Print("text " + path + ": " + value);
-                shown = value;
-            }
+            set { Engine.Change(ref shown, value, "text " + path + ": " + value); }
         }
     }
 

@@ -41,6 +41,14 @@ namespace UnityEngine
                 output.WriteLine(line);
         }
 
+        // Stores a state a player can see and prints its line when the state changes.
+        internal static void Change<T>(ref T field, T value, string line)
+        {
+            if (!EqualityComparer<T>.Default.Equals(field, value))
+                Print(line);
+            field = value;
+        }
+
         // Makes the scene with build (objects and public fields, nothing printed), then Awake on all, then Start on all.
         public static void Load(Action build)
         {

@@ -45,12 +45,7 @@ namespace UnityEngine.UI
         public bool interactable
         {
             get { return canClick; }
-            set
-            {
-                if (canClick != value)
-                    Engine.Print("button " + path + " interactable " + (value ? "on" : "off"));
-                canClick = value;
-            }
+            set { Engine.Change(ref canClick, value, "button " + path + " interactable " + (value ? "on" : "off")); }
         }
     }
 
@@ -61,12 +56,7 @@ namespace UnityEngine.UI
         public Sprite sprite
         {
             get { return current; }
-            set
-            {
-                if (current != value)
-                    Engine.Print("image " + path + ": " + value?.name);
-                current = value;
-            }
+            set { Engine.Change(ref current, value, "image " + path + ": " + value?.name); }
         }
     }
 
@@ -77,12 +67,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return position; }
-            set
-            {
-                if (position != value)
-                    Engine.Print("scrollbar " + path + ": " + value);
-                position = value;
-            }
+            set { Engine.Change(ref position, value, "scrollbar " + path + ": " + value); }
         }
     }
 
