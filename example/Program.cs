@@ -29,6 +29,10 @@ public static class Program
             {
                 Console.WriteLine("error: a number was expected in '" + line + "'");
             }
+            catch (InvalidCastException)
+            {
+                Console.WriteLine("error: no object for the argument in '" + line + "'");
+            }
         }
     }
 
@@ -37,6 +41,7 @@ public static class Program
         if (scene < 0 || scene >= Scenes.all.Length)
         {
             Console.WriteLine("error: no scene " + scene);
+            Engine.levelToLoad = -1;
             return;
         }
         Console.WriteLine("scene " + scene + " loaded");
