@@ -110,6 +110,11 @@ public static class Program
                 AfterFrame();
                 break;
             case "toggle":
+                if (target.GetComponent<Toggle>() == null)
+                {
+                    Console.WriteLine("error: no toggle on " + target.path);
+                    return;
+                }
                 target.GetComponent<Toggle>().isOn = words.Last() == "on";
                 break;
             case "look":

@@ -140,7 +140,7 @@ public static class Scenes
         selector.sprite = new[] { Blank("safe"), Blank("semi"), Blank("auto") };
         Add<Image>("Canvas/status/rate status").sprite = selector.sprite[2];
         Add<Text>("Canvas/status/zoom").text = "+";
-        CameraIn zoom = Add<CameraIn>("Main Camera");
+        CameraIn zoom = Make("Canvas/zoom button", -6, 4, null, true).AddComponent<CameraIn>();
         zoom.zoomedSize = 3;
         zoom.duration = 1;
         zoom.endPos = new Vector3(2, 0, -10);

@@ -353,6 +353,7 @@ public class Prebacaj : MonoBehaviour
     public virtual void fireClick()
     {
         counter += Time.deltaTime;
+        bool empty = modeOfFire == 1 || countt == 0 || !readyToFire;
         if (modeOfFire == 3)
             if (isShotgun)
             {
@@ -375,7 +376,7 @@ public class Prebacaj : MonoBehaviour
                     StartCoroutine(DisableSprite());
                 else
                     StartCoroutine(Shoot());
-        if (modeOfFire == 1 || countt == 0 || !readyToFire)
+        if (empty)
             notLoadedSound.Play();
     }
 
@@ -818,7 +819,7 @@ public class Prebacaj : MonoBehaviour
             while (i < 1)
             {
                 i += Time.deltaTime * rate;
-                rep.transform.rotation = Quaternion.Lerp(startPos, endPos, i);
+                if (rep != null) rep.transform.rotation = Quaternion.Lerp(startPos, endPos, i);
                 counter = 0;
                 yield return null;
                 Repertir.lockedTouch = false;
@@ -832,7 +833,7 @@ public class Prebacaj : MonoBehaviour
             while (i < 1)
             {
                 i += Time.deltaTime * rate;
-                rep.transform.rotation = Quaternion.Lerp(endPos, startPos, i);
+                if (rep != null) rep.transform.rotation = Quaternion.Lerp(endPos, startPos, i);
                 counter = 0;
                 yield return null;
             }
@@ -841,7 +842,7 @@ public class Prebacaj : MonoBehaviour
             while (i < 1)
             {
                 i += Time.deltaTime * rate;
-                rep.transform.rotation = Quaternion.Lerp(startPos, endPos, i);
+                if (rep != null) rep.transform.rotation = Quaternion.Lerp(startPos, endPos, i);
                 counter = 0;
                 yield return null;
             }

@@ -22,6 +22,9 @@ public class RevolverAndShotgunTests : Game
             "tap ok");
         Assert.Equal(2, Count(output, "sound sounds/fire"));
         InOrder(output, "sound sounds/fire", "sound sounds/no ammo", "sound sounds/rep pull", "sound sounds/fire");
+        string fireButton = Run(2, "send ok fireClick");
+        Assert.Contains("sound sounds/fire", fireButton);
+        Assert.DoesNotContain("no ammo", fireButton);
     }
 
     [Fact]

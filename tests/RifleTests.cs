@@ -75,10 +75,10 @@ public class RifleTests : Game
     [Fact]
     public void OptionsAreSavedAndComeBack()
     {
-        string first = Run(1, "toggle Canvas/menu/unlimited on", "toggle Canvas/menu/vibration on", "toggle Canvas/menu/shake on",
+        string first = Run(1, "toggle Canvas/fire on", "toggle Canvas/menu/unlimited on", "toggle Canvas/menu/vibration on", "toggle Canvas/menu/shake on",
             "toggle Canvas/menu/smoke off", "toggle Canvas/menu/screen on", "toggle Canvas/menu/screen off", "shake",
             "toggle Canvas/menu/smoke on", "tap ok", "send ok SetTime");
-        InOrder(first, "prefs ammo = 1", "prefs vibrate = 1", "prefs shake = 1", "prefs smoke = 0",
+        InOrder(first, "error: no toggle on Canvas/fire", "prefs ammo = 1", "prefs vibrate = 1", "prefs shake = 1", "prefs smoke = 0",
             "screen autorotate to landscape right on", "prefs screen = 1", "screen autorotate to landscape right off", "prefs screen = 0",
             "vibrate 50 ms", "sound sounds/fire", "prefs smoke = 1", "particles muzzle flash/smoke", "prefs slider = 1");
         Assert.DoesNotContain("particles muzzle flash/smoke", first.Substring(0, first.IndexOf("prefs smoke = 1")));
@@ -119,7 +119,7 @@ public class RifleTests : Game
     [Fact]
     public void ZoomEasesInAndOut()
     {
-        InOrder(Run(1, "send Main Camera mZoom", "wait 1", "look Main Camera", "send Main Camera mZoom", "wait 1", "look Main Camera"),
+        InOrder(Run(1, "tap Canvas/zoom button", "wait 1", "look Main Camera", "tap Canvas/zoom button", "wait 1", "look Main Camera"),
             "text Canvas/status/zoom: -", "Main Camera: active position (2.00, 0.00, -10.00) rotation 0.0 camera size 3.00",
             "text Canvas/status/zoom: +", "Main Camera: active position (0.00, 0.00, -10.00) rotation 0.0 camera size 5.00");
     }
@@ -127,7 +127,7 @@ public class RifleTests : Game
     [Fact]
     public void SecondZoomWithinHalfASecondIsIgnored()
     {
-        string output = Run(1, "send Main Camera mZoom", "send Main Camera mZoom", "wait 1", "look Main Camera");
+        string output = Run(1, "tap Canvas/zoom button", "tap Canvas/zoom button", "wait 1", "look Main Camera");
         Assert.Contains("camera size 3.00", output);
         Assert.DoesNotContain("zoom: +", output);
     }

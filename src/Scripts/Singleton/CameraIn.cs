@@ -19,7 +19,7 @@ public class CameraIn : MonoBehaviour {
 
 	public new void Start (){
 
-		startPos = transform.position;
+		startPos = Camera.main.transform.position;
 
 		CamButtons = GameObject.Find ("camera options").GetComponent<Camera>();
 

@@ -51,9 +51,9 @@ public class CustomizePopUp : MonoBehaviour {
 
 			if(prebacaj.revolver.isRevolver == false){
 
-				reload.DisableTouch(true);
+				if(reload != null) reload.DisableTouch(true);
 
-				repertir.DisableTouch(true);
+				if(repertir != null) repertir.DisableTouch(true);
 
 			}
 
@@ -78,9 +78,9 @@ public class CustomizePopUp : MonoBehaviour {
 
 			if(prebacaj.revolver.isRevolver == false){
 
-				reload.DisableTouch(false);
+				if(reload != null) reload.DisableTouch(false);
 
-				repertir.DisableTouch(false);
+				if(repertir != null) repertir.DisableTouch(false);
 
 			}
 

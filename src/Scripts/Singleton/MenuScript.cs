@@ -51,7 +51,7 @@ public class MenuScript : MonoBehaviour {
 			
 			relaod.DisableTouch(true);
 
-			repertir.DisableTouch(true);
+			if(repertir != null) repertir.DisableTouch(true);
 
 		}
 		roatateok.DisableTouch(true);
@@ -65,7 +65,7 @@ public class MenuScript : MonoBehaviour {
 			
 			relaod.DisableTouch(false);
 
-			repertir.DisableTouch(false);
+			if(repertir != null) repertir.DisableTouch(false);
 
 		}
 		roatateok.DisableTouch(false);
