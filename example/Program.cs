@@ -110,12 +110,13 @@ public static class Program
                 AfterFrame();
                 break;
             case "toggle":
-                if (target.GetComponent<Toggle>() == null)
+                Toggle toggle = target.GetComponent<Toggle>();
+                if (toggle == null)
                 {
                     Console.WriteLine("error: no toggle on " + target.path);
                     return;
                 }
-                target.GetComponent<Toggle>().isOn = words.Last() == "on";
+                toggle.isOn = words.Last() == "on";
                 break;
             case "look":
                 Look(target);

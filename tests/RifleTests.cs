@@ -75,8 +75,8 @@ public class RifleTests : Game
     [Fact]
     public void OptionsAreSavedAndComeBack()
     {
-        string first = Run(1, "toggle Canvas/fire on", "toggle Canvas/menu/unlimited on", "toggle Canvas/menu/vibration on", "toggle Canvas/menu/shake on",
-            "toggle Canvas/menu/smoke off", "toggle Canvas/menu/screen on", "toggle Canvas/menu/screen off", "shake",
+        string first = Run(1, "toggle Canvas/fire on", "toggle Canvas/menu/unlimited on", "toggle Canvas/menu/vibration on",
+            "toggle Canvas/menu/shake on", "toggle Canvas/menu/smoke off", "toggle Canvas/menu/screen on", "toggle Canvas/menu/screen off", "shake",
             "toggle Canvas/menu/smoke on", "tap ok", "send ok SetTime");
         InOrder(first, "error: no toggle on Canvas/fire", "prefs ammo = 1", "prefs vibrate = 1", "prefs shake = 1", "prefs smoke = 0",
             "screen autorotate to landscape right on", "prefs screen = 1", "screen autorotate to landscape right off", "prefs screen = 0",
