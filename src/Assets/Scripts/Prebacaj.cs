@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -211,7 +210,7 @@ public class Prebacaj : MonoBehaviour
         flashParticle = GameObject.Find("muzzle flash/flash").GetComponent<ParticleSystem>();
         smokeStartPos = smokeParticle.transform.localPosition;
         text = GameObject.Find("Canvas/Text").GetComponent<Text>();
-        text.text = RuntimeServices.op_Addition("x ", countt.ToString());
+        text.text = "x " + countt;
         if (!revolver.isRevolver)
         {
             startPos = new Vector3(MovableRep.transform.localPosition.x - recoilValue,
@@ -383,7 +382,7 @@ public class Prebacaj : MonoBehaviour
     public virtual IEnumerator Shoot()
     {
         bool isTrue = true;
-        anim[RuntimeServices.op_Addition(ImePuske, " fire")].speed = 1;
+        anim[ImePuske + " fire"].speed = 1;
         delayedTime = myglobalTime.delayedTimeMain;
         if (countt != 0 && !magOut && !(counter <= delayedTime))
         {
@@ -399,11 +398,11 @@ public class Prebacaj : MonoBehaviour
                 if (anim.isPlaying)
                 {
                     anim.Stop();
-                    anim[RuntimeServices.op_Addition(ImePuske, " fire")].time = animTime;
-                    anim.Play(RuntimeServices.op_Addition(ImePuske, " fire"));
+                    anim[ImePuske + " fire"].time = animTime;
+                    anim.Play(ImePuske + " fire");
                 }
                 else
-                    anim.Play(RuntimeServices.op_Addition(ImePuske, " fire"));
+                    anim.Play(ImePuske + " fire");
                 if (vibrate == isTrue && !Application.isEditor)
                     androidActivity.Call("Vibrate", 50);
                 if (!isSuppressor)
@@ -428,7 +427,7 @@ public class Prebacaj : MonoBehaviour
                 {
                     if (!isShotgun)
                         countt--;
-                    text.text = RuntimeServices.op_Addition("x ", countt.ToString());
+                    text.text = "x " + countt;
                 }
                 isOptions = true;
                 if (isShotgun)
@@ -653,11 +652,11 @@ public class Prebacaj : MonoBehaviour
         if (anim.isPlaying)
         {
             anim.Stop();
-            anim[RuntimeServices.op_Addition(ImePuske, " fire")].time = animTime;
-            anim.Play(RuntimeServices.op_Addition(ImePuske, " fire"));
+            anim[ImePuske + " fire"].time = animTime;
+            anim.Play(ImePuske + " fire");
         }
         else
-            anim.Play(RuntimeServices.op_Addition(ImePuske, " fire"));
+            anim.Play(ImePuske + " fire");
         if (vibrate == isTrue && !Application.isEditor)
             androidActivity.Call("Vibrate", 50);
         if (!isSuppressor)
@@ -681,7 +680,7 @@ public class Prebacaj : MonoBehaviour
         readyToFire = false;
         if (!ammo)
             countt--;
-        text.text = RuntimeServices.op_Addition("x ", countt.ToString());
+        text.text = "x " + countt;
     }
 
     public virtual void Empty()
@@ -787,7 +786,7 @@ public class Prebacaj : MonoBehaviour
         if (!revolver.disableReload)
         {
             revolver.disableReload = true;
-            anim.Play(RuntimeServices.op_Addition(ImePuske, " reload"));
+            anim.Play(ImePuske + " reload");
             isOptions = true;
             StartCoroutine(RRBullets());
             fire1 = true;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -391,7 +390,7 @@ public class SmithPreb : MonoBehaviour
     
     SmithPreb.readyToFire = false;
     SmithPreb.countt--;
-    text1.text = RuntimeServices.op_Addition("x ", SmithPreb.countt.ToString());
+    text1.text = "x " + SmithPreb.countt;
     counter = 0;
     yield return new WaitForSeconds(2);
     SmithPlayAnim.locked = false;
