@@ -82,10 +82,7 @@ public class AttachmentManager : MonoBehaviour {
 		rotateFrom = Quaternion.Euler(new Vector3(0, 0, 0));
 		rotateTo = Quaternion.Euler(new Vector3(0, 0, 90));
 
-		int smeta1;
-		smeta1 = PlayerPrefs.GetInt(ImePuske);
-
-		switch(smeta1){
+		switch(PlayerPrefs.GetInt(ImePuske)){
 			
 		case 1:
 			ObjectOne();
@@ -107,10 +104,7 @@ public class AttachmentManager : MonoBehaviour {
 			break;
 		}
 
-		int Oscope;
-		Oscope = PlayerPrefs.GetInt(special);
-
-		if (Oscope == 357){
+		if (PlayerPrefs.GetInt(special) == 357){
 			SpecalCase();
 		}
 

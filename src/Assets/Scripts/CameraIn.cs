@@ -45,8 +45,7 @@ public class CameraIn : MonoBehaviour {
 			if(Physics.Raycast(ray,out hit, 1000)){
 				if(hit.collider.gameObject == this.gameObject){
 
-					var phase = touch.phase;
-					switch(phase){ 
+					switch(touch.phase){ 
 
 					case (TouchPhase.Began): 
 						if(!disableM) StartCoroutine(zoom());

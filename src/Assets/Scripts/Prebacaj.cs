@@ -160,7 +160,6 @@ public class Prebacaj : MonoBehaviour
 
     public virtual void Awake()
     {
-        bool isTrue = true;
         if (!Application.isEditor)
         {
             androidPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -181,7 +180,7 @@ public class Prebacaj : MonoBehaviour
             rep = GameObject.FindGameObjectWithTag("rep");
             repertirScript = rep.GetComponent<Repertir>();
         }
-        else if (revolver.withHammer == isTrue)
+        else if (revolver.withHammer)
         {
             rep = GameObject.FindGameObjectWithTag("rep");
             repertirScript = rep.GetComponent<Repertir>();
@@ -258,7 +257,6 @@ public class Prebacaj : MonoBehaviour
 
     public virtual void Update()
     {
-        bool isTrue = true;
         if (shake)
         {
             Vector3 acceleration = Input.acceleration;
@@ -274,7 +272,7 @@ public class Prebacaj : MonoBehaviour
         }
         if (!isOptions)
         {
-            if (anim.isPlaying == isTrue)
+            if (anim.isPlaying)
             {
                 Repertir.isOptions = true;
                 isFired = true;
@@ -288,9 +286,7 @@ public class Prebacaj : MonoBehaviour
             {
                 Touch touch = Input.touches[0];
                 Ray ray = Camera.main.ScreenPointToRay(touch.position);
-                RaycastHit emptyHit;
-                emptyHit = default(RaycastHit);
-                RaycastHit hit = emptyHit;
+                RaycastHit hit = default(RaycastHit);
                 if (Physics.Raycast(ray, out hit, 1000))
                     if (hit.collider.gameObject == gameObject || hit.collider.gameObject == fireDugme.gameObject)
                     {
@@ -332,14 +328,14 @@ public class Prebacaj : MonoBehaviour
                 }
                 else if (phase == TouchPhase.Ended)
                 {
-                    if (isTouching == isTrue)
+                    if (isTouching)
                     {
                         FinishHim();
                         isTouching = false;
                     }
                 }
                 else if (phase == TouchPhase.Canceled)
-                    if (isTouching == isTrue)
+                    if (isTouching)
                     {
                         FinishHim();
                         isTouching = false;
@@ -381,12 +377,11 @@ public class Prebacaj : MonoBehaviour
 
     public virtual IEnumerator Shoot()
     {
-        bool isTrue = true;
         anim[ImePuske + " fire"].speed = 1;
         delayedTime = myglobalTime.delayedTimeMain;
         if (countt != 0 && !magOut && !(counter <= delayedTime))
         {
-            if (readyToFire == isTrue)
+            if (readyToFire)
             {
                 if (!isShotgun)
                     StartCoroutine(TranslateRep(MovableRep, EndPos, startPos, delayedTime / 3));
@@ -403,7 +398,7 @@ public class Prebacaj : MonoBehaviour
                 }
                 else
                     anim.Play(ImePuske + " fire");
-                if (vibrate == isTrue && !Application.isEditor)
+                if (vibrate && !Application.isEditor)
                     androidActivity.Call("Vibrate", 50);
                 if (!isSuppressor)
                 {
@@ -418,7 +413,7 @@ public class Prebacaj : MonoBehaviour
                     smokeParticle.transform.localPosition = new Vector3(smokeStartPos.x, smokeStartPos.y,
                         smokeStartPos.z + pomerajSmoke);
                 }
-                if (smoke == isTrue)
+                if (smoke)
                 {
                     smokeParticle.GetComponent<ParticleSystem>().playbackSpeed = 1;
                     smokeParticle.GetComponent<ParticleSystem>().Play();
@@ -461,7 +456,6 @@ public class Prebacaj : MonoBehaviour
 
     public virtual IEnumerator DisableSprite()
     {
-        bool isTrue = true;
         if (!(counter <= delayedTime))
         {
             int position = posCount;
@@ -473,7 +467,7 @@ public class Prebacaj : MonoBehaviour
                     posCount = 2;
                     yield break;
                 }
-                if (fire2 == isTrue)
+                if (fire2)
                 {
                     fire2 = false;
                     if (!readyToFire)
@@ -505,7 +499,7 @@ public class Prebacaj : MonoBehaviour
                     posCount = 3;
                     yield break;
                 }
-                if (fire3 == isTrue)
+                if (fire3)
                 {
                     fire3 = false;
                     if (!readyToFire)
@@ -537,7 +531,7 @@ public class Prebacaj : MonoBehaviour
                     posCount = 4;
                     yield break;
                 }
-                if (fire4 == isTrue)
+                if (fire4)
                 {
                     fire4 = false;
                     if (!readyToFire)
@@ -569,7 +563,7 @@ public class Prebacaj : MonoBehaviour
                     posCount = 5;
                     yield break;
                 }
-                if (fire5 == isTrue)
+                if (fire5)
                 {
                     fire5 = false;
                     if (!readyToFire)
@@ -610,7 +604,7 @@ public class Prebacaj : MonoBehaviour
                     posCount = 1;
                     yield break;
                 }
-                if (fire1 == isTrue)
+                if (fire1)
                 {
                     fire1 = false;
                     if (!readyToFire)
@@ -640,7 +634,6 @@ public class Prebacaj : MonoBehaviour
 
     public virtual IEnumerator PlayAnimationFire()
     {
-        bool isTrue = true;
         SmithPlayAnim.locked = true;
         Quaternion rotateTo = Quaternion.identity;
         rotateTo.eulerAngles = new Vector3(0, 0, 30);
@@ -657,7 +650,7 @@ public class Prebacaj : MonoBehaviour
         }
         else
             anim.Play(ImePuske + " fire");
-        if (vibrate == isTrue && !Application.isEditor)
+        if (vibrate && !Application.isEditor)
             androidActivity.Call("Vibrate", 50);
         if (!isSuppressor)
         {
@@ -672,7 +665,7 @@ public class Prebacaj : MonoBehaviour
             smokeParticle.transform.localPosition = new Vector3(smokeStartPos.x, smokeStartPos.y,
                 smokeStartPos.z + pomerajSmoke);
         }
-        if (smoke == isTrue)
+        if (smoke)
         {
             smokeParticle.GetComponent<ParticleSystem>().playbackSpeed = 1;
             smokeParticle.GetComponent<ParticleSystem>().Play();
@@ -810,8 +803,7 @@ public class Prebacaj : MonoBehaviour
 
     public virtual IEnumerator RotateObject(Transform thisTransform, Quaternion startPos, Quaternion endPos, float time)
     {
-        bool isTrue = true;
-        if (Repertir.lockedTouch == isTrue)
+        if (Repertir.lockedTouch)
         {
             float i = 0;
             float rate = 1 / time * 2;

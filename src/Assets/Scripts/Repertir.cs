@@ -92,7 +92,6 @@ public class Repertir : MonoBehaviour
     
     public virtual void Update()
     {
-        Boolean bo = true;
         if (isOptions == false)
         {
             for (int i = 0; i < Input.touches.Length; i++)
@@ -115,7 +114,7 @@ public class Repertir : MonoBehaviour
                         break;
 
                     case TouchPhase.Canceled:
-                        if (this.isTouching == bo)
+                        if (this.isTouching)
                             if (this.isShotgun == false)
                                 this.isTouching = false;
 
@@ -123,7 +122,7 @@ public class Repertir : MonoBehaviour
 
                     case TouchPhase.Ended:
 
-                        if (this.isTouching == bo)
+                        if (this.isTouching)
                             if (this.isShotgun == false)
                                 this.isTouching = false;
 
@@ -153,7 +152,6 @@ public class Repertir : MonoBehaviour
 
     public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
-        Boolean bo1 = true;
         float i = 0.0f;
         Prebacaj.isOptions = true;
         isOptions = true;
@@ -170,7 +168,7 @@ public class Repertir : MonoBehaviour
             if (Prebacaj.countt != 0 && Prebacaj.modeOfFire != 1)
                 Prebacaj.readyToFire = true;
         }
-        else if (bullet.activeSelf == bo1)
+        else if (bullet.activeSelf)
         {
             bullet.SetActive(false);
 
@@ -181,7 +179,7 @@ public class Repertir : MonoBehaviour
         }
 
 
-        if (firstTimeRep == bo1)
+        if (firstTimeRep)
         {
             if (outMagazin == false)
             {

@@ -15,11 +15,7 @@ public class SetActiveObject : MonoBehaviour
 
     public virtual void Awake()
     {
-        Int32 switchVar;
-        switchVar = default(Int32);
-        switchVar = PlayerPrefs.GetInt(this.ImeObjekta);
-
-        switch (switchVar)
+        switch (PlayerPrefs.GetInt(this.ImeObjekta))
         {
             case 1:
                 if (this.GmTarget[0] != null)

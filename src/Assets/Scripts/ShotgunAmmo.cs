@@ -54,8 +54,7 @@ public class ShotgunAmmo : MonoBehaviour
 
     public virtual void TestAnimClone()
     {
-        Boolean bo = true;
-        if (Prebacaj.countt < 6 && delay == bo)
+        if (Prebacaj.countt < 6 && delay)
         {
             delay = false;
             Animation animationClone = null;

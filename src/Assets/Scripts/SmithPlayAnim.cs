@@ -56,28 +56,28 @@ public class SmithPlayAnim : MonoBehaviour
     public virtual void PlayAnim()
     {
         this.animBure.Play("lrcbure1", 0, 0.0f);
-        int switchVar = Prebacaj.posCount;
-        if(switchVar == 1)
+        int position = Prebacaj.posCount;
+        if(position == 1)
         {
             Prebacaj.posCount = 2;
             bureAnimator.SetInteger("PosCount", 2);
         }
-        else if (switchVar == 2)
+        else if (position == 2)
         {
             Prebacaj.posCount = 3;
             bureAnimator.SetInteger("PosCount", 3);
         }
-        else if (switchVar == 3)
+        else if (position == 3)
         {
             Prebacaj.posCount = 4;
             bureAnimator.SetInteger("PosCount", 4);
         }
-        else if (switchVar == 4)
+        else if (position == 4)
         {
             Prebacaj.posCount = 5;
             bureAnimator.SetInteger("PosCount", 5);
         }
-        else if (switchVar == 5)
+        else if (position == 5)
         {
             Prebacaj.posCount = 1;
             bureAnimator.SetInteger("PosCount", 1);

@@ -148,19 +148,15 @@ public class SmithPreb : MonoBehaviour
 
   public virtual void Fire()
   {
-    var expected = true;
-    
     for (int i = 0; i < Input.touches.Length; i++)
     {
       var touch = Input.touches[i];
       var ray = Camera.main.ScreenPointToRay(touch.position);
       RaycastHit hit = default(RaycastHit);
       
-      if (Physics.Raycast(ray, out hit, 1000) && hit.collider.gameObject == gameObject && SmithPreb.modeSemi == expected && !(counter <= SmithPreb.delayedTime * 1.4f))
+      if (Physics.Raycast(ray, out hit, 1000) && hit.collider.gameObject == gameObject && SmithPreb.modeSemi && !(counter <= SmithPreb.delayedTime * 1.4f))
       {
-        var phase = touch.phase;
-        
-        if (phase == TouchPhase.Began)
+        if (touch.phase == TouchPhase.Began)
         {
           StartCoroutine(DisableSprite());
           CountSee = SmithPreb.posCount;
@@ -172,12 +168,11 @@ public class SmithPreb : MonoBehaviour
 
   public virtual IEnumerator DisableSprite()
   {
-    var expected = true;
     var position = SmithPreb.posCount;
     
     if (position == 1)
     {
-      if (SmithPreb.fire2 == expected)
+      if (SmithPreb.fire2)
       {
         SmithPreb.fire2 = false;
         
@@ -204,7 +199,7 @@ public class SmithPreb : MonoBehaviour
     }
     else if (position == 2)
     {
-      if (SmithPreb.fire3 == expected)
+      if (SmithPreb.fire3)
       {
         SmithPreb.fire3 = false;
         
@@ -231,7 +226,7 @@ public class SmithPreb : MonoBehaviour
     }
     else if (position == 3)
     {
-      if (SmithPreb.fire4 == expected)
+      if (SmithPreb.fire4)
       {
         SmithPreb.fire4 = false;
         
@@ -258,7 +253,7 @@ public class SmithPreb : MonoBehaviour
     }
     else if (position == 4)
     {
-      if (SmithPreb.fire5 == expected)
+      if (SmithPreb.fire5)
       {
         SmithPreb.fire5 = false;
         
@@ -285,7 +280,7 @@ public class SmithPreb : MonoBehaviour
     }
     else if (position == 5)
     {
-      if (SmithPreb.fire6 == expected)
+      if (SmithPreb.fire6)
       {
         SmithPreb.fire6 = false;
         
@@ -312,7 +307,7 @@ public class SmithPreb : MonoBehaviour
     }
     else if (position == 6)
     {
-      if (SmithPreb.fire1 == expected)
+      if (SmithPreb.fire1)
       {
         SmithPreb.fire1 = false;
         
@@ -355,15 +350,14 @@ public class SmithPreb : MonoBehaviour
 
   public virtual IEnumerator PlayAnimationFire()
   {
-    var expected = true;
     SmithPlayAnim.locked = true;
     
-    if (SmithPreb.smokeBool == expected)
+    if (SmithPreb.smokeBool)
     {
       ((ParticleSystem) smoke.GetComponent(typeof (ParticleSystem))).Play();
     }
     
-    if (SmithPreb.slow == expected)
+    if (SmithPreb.slow)
     {
       gunShot.pitch = 0.5f;
       gunShotSilence.pitch = 0.5f;
@@ -398,10 +392,9 @@ public class SmithPreb : MonoBehaviour
 
   public virtual IEnumerator Empty()
   {
-    var expected = true;
     SmithPlayAnim.locked = true;
     
-    if (SmithPreb.slow == expected)
+    if (SmithPreb.slow)
     {
       gunShot.pitch = 0.5f;
       gunShotSilence.pitch = 0.5f;

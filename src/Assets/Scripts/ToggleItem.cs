@@ -30,8 +30,7 @@ public class ToggleItem : MonoBehaviour {
 			if(Physics.Raycast(ray,out hit, 1000)){
 				if(hit.collider.gameObject == item1.gameObject){
 
-					var phase = touch.phase;
-					switch(phase){ 
+					switch(touch.phase){ 
 
 					case (TouchPhase.Began): 
 						if(Prebacaj.isOptions == false && disableM == false){
@@ -47,8 +46,6 @@ public class ToggleItem : MonoBehaviour {
 	
 	public virtual void ObjectOne(){
 		
-		ToggleItem script = this;
-
 		if(isOn1 == false){
 
 			isOn1 = true;
@@ -57,7 +54,7 @@ public class ToggleItem : MonoBehaviour {
 			
 			StartCoroutine(MoveObject(item1.transform, startPos1, endPos1, 0.5f));
 
-			StartCoroutine(script.DisableClick());
+			StartCoroutine(DisableClick());
 
 
 		}
@@ -70,7 +67,7 @@ public class ToggleItem : MonoBehaviour {
 			
 			StartCoroutine(MoveObject(item1.transform, endPos1, startPos1, 0.5f));
 
-			StartCoroutine(script.DisableClick());
+			StartCoroutine(DisableClick());
 
 		}
 
