@@ -77,14 +77,14 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             return components.FirstOrDefault(type.IsInstanceOfType);
         }
 
-        public Component GetComponentInChildren(Type type)
+        public T GetComponentInChildren<T>()
         {
-            return GetComponentsInChildren(type).FirstOrDefault();
+            return GetComponentsInChildren(typeof(T)).OfType<T>().FirstOrDefault();
         }
 
         internal IEnumerable<Component> GetComponentsInChildren(Type type)
@@ -128,11 +128,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
 
         public T[] GetComponentsInChildren<T>()

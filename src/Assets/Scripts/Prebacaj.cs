@@ -473,13 +473,11 @@ public class Prebacaj : MonoBehaviour
                     if (!readyToFire)
                     {
                         StartCoroutine(PlayAnimationFire());
-                        ((SpriteRenderer) revolver.revolverBullets[1].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[1].GetComponent<SpriteRenderer>().enabled = false;
                     }
                     else
                     {
-                        ((SpriteRenderer) revolver.revolverBullets[1].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[1].GetComponent<SpriteRenderer>().enabled = false;
                         StartCoroutine(PlayAnimationFire());
                     }
                     posCount = 2;
@@ -505,13 +503,11 @@ public class Prebacaj : MonoBehaviour
                     if (!readyToFire)
                     {
                         StartCoroutine(PlayAnimationFire());
-                        ((SpriteRenderer) revolver.revolverBullets[2].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[2].GetComponent<SpriteRenderer>().enabled = false;
                     }
                     else
                     {
-                        ((SpriteRenderer) revolver.revolverBullets[2].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[2].GetComponent<SpriteRenderer>().enabled = false;
                         StartCoroutine(PlayAnimationFire());
                     }
                     posCount = 3;
@@ -537,14 +533,12 @@ public class Prebacaj : MonoBehaviour
                     if (!readyToFire)
                     {
                         StartCoroutine(PlayAnimationFire());
-                        ((SpriteRenderer) revolver.revolverBullets[3].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[3].GetComponent<SpriteRenderer>().enabled = false;
                     }
                     else
                     {
                         StartCoroutine(PlayAnimationFire());
-                        ((SpriteRenderer) revolver.revolverBullets[3].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[3].GetComponent<SpriteRenderer>().enabled = false;
                     }
                     posCount = 4;
                 }
@@ -570,13 +564,11 @@ public class Prebacaj : MonoBehaviour
                     {
                         StartCoroutine(PlayAnimationFire());
                         yield return new WaitForSeconds(delayedTime - delayedTime / 3);
-                        ((SpriteRenderer) revolver.revolverBullets[4].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[4].GetComponent<SpriteRenderer>().enabled = false;
                     }
                     else
                     {
-                        ((SpriteRenderer) revolver.revolverBullets[4].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[4].GetComponent<SpriteRenderer>().enabled = false;
                         StartCoroutine(PlayAnimationFire());
                         if (counterAd >= adInt)
                         {
@@ -611,14 +603,12 @@ public class Prebacaj : MonoBehaviour
                     {
                         StartCoroutine(PlayAnimationFire());
                         yield return new WaitForSeconds(delayedTime - delayedTime / 3);
-                        ((SpriteRenderer) revolver.revolverBullets[0].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[0].GetComponent<SpriteRenderer>().enabled = false;
                     }
                     else
                     {
                         StartCoroutine(PlayAnimationFire());
-                        ((SpriteRenderer) revolver.revolverBullets[0].GetComponent(typeof(SpriteRenderer))).enabled =
-                            false;
+                        revolver.revolverBullets[0].GetComponent<SpriteRenderer>().enabled = false;
                     }
                     posCount = 1;
                 }
@@ -794,7 +784,7 @@ public class Prebacaj : MonoBehaviour
     {
         yield return new WaitForSeconds(4.5f);
         for (int i = 0; i < revolver.revolverBullets.Length; i++)
-            ((SpriteRenderer) revolver.revolverBullets[i].GetComponent(typeof(SpriteRenderer))).enabled = true;
+            revolver.revolverBullets[i].GetComponent<SpriteRenderer>().enabled = true;
         text.text = "x 5";
         countt = 5;
         isOptions = false;

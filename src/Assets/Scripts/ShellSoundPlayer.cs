@@ -8,8 +8,8 @@ public class ShellSoundPlayer : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		audios = (AudioSource)GameObject.Find ("sounds/shell 1").GetComponent<AudioSource>();
-		audios2 = (AudioSource)GameObject.Find ("sounds/shell 2").GetComponent<AudioSource>();
+		audios = GameObject.Find ("sounds/shell 1").GetComponent<AudioSource>();
+		audios2 = GameObject.Find ("sounds/shell 2").GetComponent<AudioSource>();
 	}
 
 	void OnParticleCollision(){

@@ -29,7 +29,7 @@ public class ShotgunAmmo : MonoBehaviour
     {
         this.delay = true;
         isOptions = false;
-        this.animationAmmo = (Animation)this.GetComponent(typeof(Animation));
+        this.animationAmmo = this.GetComponent<Animation>();
         this.prebacaj = GameObject.FindGameObjectWithTag("ok").GetComponent<Prebacaj>();
         text = GameObject.Find("Canvas/BulletInfoText").GetComponent<Text>();
         this.rep = GameObject.FindGameObjectWithTag("rep");
@@ -57,13 +57,12 @@ public class ShotgunAmmo : MonoBehaviour
         if (Prebacaj.countt < 6 && delay)
         {
             delay = false;
-            Animation animationClone = null;
             Prebacaj.countt++;
 
 
             text.text = "x " + Prebacaj.countt;
             Transform itemClone = Instantiate(shellPrefab, point.position, point.rotation) as Transform;
-            animationClone = (Animation)itemClone.GetComponent(typeof(Animation));
+            Animation animationClone = itemClone.GetComponent<Animation>();
             animationClone.Play("shotgun ammo in");
             Destroy(itemClone.gameObject, 4.03f);
             StartCoroutine(myWait());

@@ -133,7 +133,7 @@ public class SmithPreb : MonoBehaviour
     SmithPreb.modeSemi = true;
     SmithPreb.modeAuto = false;
     SmithPreb.modeLock = false;
-    animationObj = (Animation) parts.GetComponentInChildren(typeof (Animation));
+    animationObj = parts.GetComponentInChildren<Animation>();
     SmithPreb.countt = 6;
     SmithPreb.posCount = 1;
     parts = GameObject.Find("parts");
@@ -180,11 +180,11 @@ public class SmithPreb : MonoBehaviour
         {
           StartCoroutine(PlayAnimationFire());
           yield return new WaitForSeconds(SmithPreb.delayedTime - SmithPreb.delayedTime / 3);
-          ((SpriteRenderer) kapisla2.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla2.GetComponent<SpriteRenderer>().enabled = false;
         }
         else
         {
-          ((SpriteRenderer) kapisla2.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla2.GetComponent<SpriteRenderer>().enabled = false;
           StartCoroutine(PlayAnimationFire());
         }
         
@@ -207,11 +207,11 @@ public class SmithPreb : MonoBehaviour
         {
           StartCoroutine(PlayAnimationFire());
           yield return new WaitForSeconds(SmithPreb.delayedTime - SmithPreb.delayedTime / 3);
-          ((SpriteRenderer) kapisla3.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla3.GetComponent<SpriteRenderer>().enabled = false;
         }
         else
         {
-          ((SpriteRenderer) kapisla3.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla3.GetComponent<SpriteRenderer>().enabled = false;
           StartCoroutine(PlayAnimationFire());
         }
         
@@ -234,12 +234,12 @@ public class SmithPreb : MonoBehaviour
         {
           StartCoroutine(PlayAnimationFire());
           yield return new WaitForSeconds(SmithPreb.delayedTime - SmithPreb.delayedTime / 3);
-          ((SpriteRenderer) kapisla4.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla4.GetComponent<SpriteRenderer>().enabled = false;
         }
         else
         {
           StartCoroutine(PlayAnimationFire());
-          ((SpriteRenderer) kapisla4.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla4.GetComponent<SpriteRenderer>().enabled = false;
         }
         
         SmithPreb.posCount = 4;
@@ -261,11 +261,11 @@ public class SmithPreb : MonoBehaviour
         {
           StartCoroutine(PlayAnimationFire());
           yield return new WaitForSeconds(SmithPreb.delayedTime - SmithPreb.delayedTime / 3);
-          ((SpriteRenderer) kapisla5.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla5.GetComponent<SpriteRenderer>().enabled = false;
         }
         else
         {
-          ((SpriteRenderer) kapisla5.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla5.GetComponent<SpriteRenderer>().enabled = false;
           StartCoroutine(PlayAnimationFire());
         }
         
@@ -288,12 +288,12 @@ public class SmithPreb : MonoBehaviour
         {
           StartCoroutine(PlayAnimationFire());
           yield return new WaitForSeconds(SmithPreb.delayedTime - SmithPreb.delayedTime / 3);
-          ((SpriteRenderer) kapisla6.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla6.GetComponent<SpriteRenderer>().enabled = false;
         }
         else
         {
           StartCoroutine(PlayAnimationFire());
-          ((SpriteRenderer) kapisla6.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla6.GetComponent<SpriteRenderer>().enabled = false;
         }
         
         SmithPreb.posCount = 6;
@@ -315,11 +315,11 @@ public class SmithPreb : MonoBehaviour
         {
           StartCoroutine(PlayAnimationFire());
           yield return new WaitForSeconds(SmithPreb.delayedTime - SmithPreb.delayedTime / 3);
-          ((SpriteRenderer) kapisla1.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla1.GetComponent<SpriteRenderer>().enabled = false;
         }
         else
         {
-          ((SpriteRenderer) kapisla1.GetComponent(typeof (SpriteRenderer))).enabled = false;
+          kapisla1.GetComponent<SpriteRenderer>().enabled = false;
           StartCoroutine(PlayAnimationFire());
         }
         
@@ -354,22 +354,22 @@ public class SmithPreb : MonoBehaviour
     
     if (SmithPreb.smokeBool)
     {
-      ((ParticleSystem) smoke.GetComponent(typeof (ParticleSystem))).Play();
+      smoke.GetComponent<ParticleSystem>().Play();
     }
     
     if (SmithPreb.slow)
     {
       gunShot.pitch = 0.5f;
       gunShotSilence.pitch = 0.5f;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithFire"].speed = 0.1f;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithFireReady"].speed = 0.1f;
+      parts.GetComponent<Animation>()["SmithFire"].speed = 0.1f;
+      parts.GetComponent<Animation>()["SmithFireReady"].speed = 0.1f;
     }
     else
     {
       gunShot.pitch = 1.1f;
       gunShotSilence.pitch = 1.1f;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithFire"].speed = 1;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithFireReady"].speed = 1;
+      parts.GetComponent<Animation>()["SmithFire"].speed = 1;
+      parts.GetComponent<Animation>()["SmithFireReady"].speed = 1;
     }
     
     if (!SmithPreb.readyToFire)
@@ -398,15 +398,15 @@ public class SmithPreb : MonoBehaviour
     {
       gunShot.pitch = 0.5f;
       gunShotSilence.pitch = 0.5f;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithHammer"].speed = 0.1f;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithHammerReady"].speed = 0.1f;
+      parts.GetComponent<Animation>()["SmithHammer"].speed = 0.1f;
+      parts.GetComponent<Animation>()["SmithHammerReady"].speed = 0.1f;
     }
     else
     {
       gunShot.pitch = 1.1f;
       gunShotSilence.pitch = 1.1f;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithHammer"].speed = 1;
-      ((Animation) parts.GetComponent(typeof (Animation)))["SmithHammerReady"].speed = 1;
+      parts.GetComponent<Animation>()["SmithHammer"].speed = 1;
+      parts.GetComponent<Animation>()["SmithHammerReady"].speed = 1;
     }
     
     if (!SmithPreb.readyToFire)

@@ -57,7 +57,7 @@ public class SmithtRep : MonoBehaviour {
 		rotateFrom=from.rotation;
 		rotateToOk =ToOkTransform.rotation;
 		rotateFromOk=fromOk.rotation;
-		anim = (Animation)parts.GetComponent(typeof(Animation));
+		anim = parts.GetComponent<Animation>();
 		
 		
 		
