@@ -56,7 +56,7 @@ public class AttachmentManager : MonoBehaviour {
 	Quaternion rotateTo;
 	Quaternion rotateFrom;
 
-	public new void Start(){
+	public void Start(){
 
 		if (item1 != null){
 			startPos1 = item1.transform.localPosition;

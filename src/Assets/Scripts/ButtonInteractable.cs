@@ -10,7 +10,7 @@ public class ButtonInteractable : MonoBehaviour {
 	public string imepuske;
 	public int PrefsBroj;
 
-	public new void Start (){
+	public void Start (){
 		if(PlayerPrefs.GetInt(imepuske ) == PrefsBroj){
 
 			for (int x = 0; x < buttons.Length; x++){

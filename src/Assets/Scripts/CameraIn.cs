@@ -17,7 +17,7 @@ public class CameraIn : MonoBehaviour {
 	Text text;
 	bool disableM;
 
-	public new void Start (){
+	public void Start (){
 
 		startPos = Camera.main.transform.position;
 
@@ -33,7 +33,7 @@ public class CameraIn : MonoBehaviour {
 
 	}
 
-	public new void Update (){
+	public void Update (){
 
 		for(var x = 0; x < Input.touches.Length; x++){
 

@@ -13,7 +13,7 @@ public class CustomizePopUp : MonoBehaviour {
 	rotateOk roatateok;
 	public GameObject[] gms;
 
-	public new void Start(){
+	public void Start(){
 			
 		bOptions = GameObject.FindGameObjectWithTag("button options").GetComponent<Button>();
 

@@ -29,7 +29,7 @@ public class FireRate : MonoBehaviour {
 	Quaternion rotateTo;
 	Quaternion rotateFrom;
 
-	public new void Start (){
+	public void Start (){
 		
 		isOptions = false;
 		
@@ -49,7 +49,7 @@ public class FireRate : MonoBehaviour {
 
 	}
 
-	public new void Update (){
+	public void Update (){
 		if (isOptions == false){
 
 			for(var x = 0; x < Input.touches.Length; x++){

@@ -8,7 +8,7 @@ public class MainActivity : MonoBehaviour {
 	int expDate;
 	public int hours;
 
-	public new void Start(){
+	public void Start(){
 
 		date = int.Parse(System.DateTime.Now.ToString("yyyyMMddHH"));
 		expDate = PlayerPrefs.GetInt( "vrmeme" , 0 ) + hours;
@@ -42,7 +42,7 @@ public class MainActivity : MonoBehaviour {
 
 	}
 
-	public new void Update(){
+	public void Update(){
 		
 
 	}

@@ -17,7 +17,7 @@ public class MenuScript : MonoBehaviour {
 
 	bool isOn;
 
-	public new void Start (){
+	public void Start (){
 
 		anim = GetComponent<Animation>();
 

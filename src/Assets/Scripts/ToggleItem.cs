@@ -11,14 +11,14 @@ public class ToggleItem : MonoBehaviour {
 	public bool isOn1;
 	bool disableM;
 	
-	public new void Start(){
+	public void Start(){
 		
 		if(item1 == null){item1 = gameObject;}
 		
 		
 	}
 
-	public new void Update(){
+	public void Update(){
 
 		for(var x = 0; x < Input.touches.Length; x++){
 
