@@ -27,9 +27,4 @@ public class CamoSelector : MonoBehaviour
     {
         PlayerPrefs.SetInt(this.ImePuske[this.brojPuske], broj);
     }
-
-    
-    public virtual void Main()
-    {
-    }
 }

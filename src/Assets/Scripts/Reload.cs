@@ -150,8 +150,4 @@ public class Reload : MonoBehaviour
     {
         magBullet.SetActive(true);
     }
-
-    public virtual void Main()
-    {
-    }
 }

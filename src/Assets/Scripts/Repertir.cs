@@ -303,9 +303,4 @@ public class Repertir : MonoBehaviour
     private Quaternion rotateToOk;
     private Quaternion rotateFromOk;
     private AudioSource hammer;
-
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -58,9 +58,4 @@ public class RevolverScript : MonoBehaviour
     {
         Shelldrop.PlayOneShot(Shelldrop.clip, 1);
     }
-
-    
-    public virtual void Main()
-    {
-    }
 }

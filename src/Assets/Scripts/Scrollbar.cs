@@ -14,9 +14,4 @@ public class Scrollbar : MonoBehaviour
         ScrllRect.velocity = new Vector2(0, 1000);
         ScrllBar.value = PlayerPrefs.GetFloat("ScrollBar", 0);
     }
-
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -91,9 +91,4 @@ public class SetActiveObject : MonoBehaviour
             PlayerPrefs.SetInt(this.ImeObjekta, 2);
         }
     }
-
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -79,9 +79,4 @@ public class ShotgunAmmo : MonoBehaviour
     {
         isOptions = setBool;
     }
-
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -34,9 +34,4 @@ public class SmithBureRotate : MonoBehaviour
     {
         this.animtor.SetInteger("rulet", broj1);
     }
-
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -88,9 +88,4 @@ public class SmithPlayAnim : MonoBehaviour
     {
         SpinSound.Play();
     }
-
-    
-    public virtual void Main()
-    {
-    }
 }
